@@ -44,7 +44,7 @@ namespace RallaTia.Controller
                     DbHelper.ExecuteInsert<LinkInfo>(linkinfo);
                 }
 
-                Response.Redirect("linkmanage.aspx" + "?sortid=" + sortid);
+                Response.Redirect("linkmanage.aspx?sortid=" + sortid);
             }
         }
     }

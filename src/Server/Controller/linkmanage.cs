@@ -26,7 +26,7 @@ namespace RallaTia.Controller
                     DbHelper.ExecuteDelete<LinkInfo>(FPRequest.GetString("chkid"));
                 }
 
-                Response.Redirect("linkmanage.aspx" + "?sortid=" + sortid);
+                Response.Redirect("linkmanage.aspx?sortid=" + sortid);
             }
 
             sortinfo = SortBll.GetSortInfo(sortid);
